@@ -1,0 +1,7 @@
+using System;
+using UnityEngine;
+using Random = System.Random;
+
+namespace Chronos
+{
+}

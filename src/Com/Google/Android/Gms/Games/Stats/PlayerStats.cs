@@ -1,0 +1,21 @@
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    /// <summary>
+    /// Per-player statistics; probabilities and percentiles are floats, while counts and days are
+    /// ints.
+    /// </summary>
+    public interface PlayerStats
+    {
+        float getAverageSessionLength();
+        float getChurnProbability();
+        int getDaysSinceLastPlayed();
+        int getNumberOfPurchases();
+        int getNumberOfSessions();
+        float getSessionPercentile();
+        float getSpendPercentile();
+        float getSpendProbability();
+        float getHighSpenderProbability();
+        float getTotalSpendNext28Days();
+
+    }
+}

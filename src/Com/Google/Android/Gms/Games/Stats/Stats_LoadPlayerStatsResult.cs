@@ -1,0 +1,11 @@
+namespace Com.Google.Android.Gms.Games.Stats
+{
+    /// <summary>
+    /// Extends Result, so a status accompanies the loaded player stats.
+    /// </summary>
+    public interface Stats_LoadPlayerStatsResult
+        : Com.Google.Android.Gms.Common.Api.Result
+    {
+        Com.Google.Android.Gms.Games.Stats.PlayerStats getPlayerStats();
+    }
+}
