@@ -54,6 +54,7 @@ public class CharacterSelection : MonoBehaviour
     {
         NextCharacterSetup(); // Set the initial camera for the first character
         savesButton.onClick.AddListener(UnlockWithPoints); // set unlock with points listener
+        selectButton.onClick.AddListener(() => StartCoroutine(SelectCharacter())); // set select character listener
     }
 
     void Update()

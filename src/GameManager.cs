@@ -640,7 +640,7 @@ public class GameManager : BaseBehaviour
         //Continue animation of player based on where it was left off
         thePlayer.continued.initialTime = thePlayer.killed.time;
         thePlayer.continued.Play();
-        thePlayer.StartCoroutine("ContinueGame", thePlayer.continued.duration - thePlayer.continued.time);
+        thePlayer.StartCoroutine("ContinueGame", (float)(thePlayer.continued.duration - thePlayer.continued.time));
         //Turn off Killed animation
         thePlayer.killed.Stop();
         //Continue animation of zombie so they don't kkep their grip on player to re-kill him

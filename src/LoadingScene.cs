@@ -2,7 +2,7 @@ using UnityEngine;
 
 public class LoadingScene : MonoBehaviour
 {
-    public const string FIRST_RUN = "com.examplestudio.survivorrush.first_run";
+    public const string FIRST_RUN = "com.belriro.survivorrush.first_run";
     public bl_SceneLoader loader;
 
     void Start()

@@ -1,0 +1,73 @@
+// Stand-in for the Unity engine: AudioSource, renderers, ParticleSystem and ScriptableObject.
+using System;
+
+namespace UnityEngine
+{
+    /// <summary>
+    /// A sound that plays until stopped (no clip ends here).
+    /// </summary>
+    public class AudioSource : Behaviour
+    {
+        bool playing;
+        bool paused;
+
+        public bool isPlaying => playing;
+
+        public void Play()
+        {
+            playing = true;
+            paused = false;
+        }
+
+        public void Stop() => playing = paused = false;
+
+        public void Pause()
+        {
+            paused = playing;
+            playing = false;
+        }
+
+        public void UnPause()
+        {
+            playing |= paused;
+            paused = false;
+        }
+    }
+
+    /// <summary>
+    /// Something drawn, which can be turned off.
+    /// </summary>
+    public class Renderer : Component
+    {
+        public bool enabled = true;
+    }
+
+    /// <summary>
+    /// The gun line; its points are not drawn here.
+    /// </summary>
+    public class LineRenderer : Renderer
+    {
+        public void SetPosition(int index, Vector3 position)
+        {
+        }
+    }
+
+    public class SkinnedMeshRenderer : Renderer
+    {
+    }
+
+    public class ParticleSystem : Component
+    {
+    }
+
+    /// <summary>
+    /// A data asset.
+    /// </summary>
+    public class ScriptableObject : Object
+    {
+        public static T CreateInstance<T>() where T : ScriptableObject
+        {
+            return (T)Activator.CreateInstance(typeof(T), true);
+        }
+    }
+}
