@@ -18,11 +18,6 @@ namespace Chronos
             return clock;
         }
 
-        public bool HasClock(string key)
-        {
-            return Find(key) != null;
-        }
-
         GlobalClock Find(string key)
         {
             foreach (GlobalClock clock in FindObjectsOfType<GlobalClock>())

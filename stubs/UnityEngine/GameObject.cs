@@ -125,11 +125,6 @@ namespace UnityEngine
         public bool CompareTag(string tag) => this.tag == tag;
 
         /// <summary>
-        /// Calls the named method on every MonoBehaviour of this object; no receiver is required.
-        /// </summary>
-        public void SendMessage(string methodName, object value = null) => Engine.Send(this, methodName, value == null ? Array.Empty<object>() : new[] { value });
-
-        /// <summary>
         /// The first active object of the scene with that name.
         /// </summary>
         public static GameObject Find(string name) => Engine.objects.Find(gameObject => gameObject.name == name && gameObject.InScene && gameObject.activeInHierarchy);

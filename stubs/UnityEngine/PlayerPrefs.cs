@@ -8,7 +8,7 @@ using System.Text.RegularExpressions;
 namespace UnityEngine
 {
     /// <summary>
-    /// Whole numbers, floats and strings by key. The file holds one line per key: key, type (i, f or s) and
+    /// Whole numbers and strings by key. The file holds one line per key: key, type (i or s) and
     /// value, separated by tabs, with \\, \t and \n escaped.
     /// </summary>
     public static class PlayerPrefs
@@ -18,16 +18,9 @@ namespace UnityEngine
 
         public static int GetInt(string key, int defaultValue = 0) => values.TryGetValue(key, out object value) && value is int number ? number : defaultValue;
 
-        public static float GetFloat(string key, float defaultValue = 0) => values.TryGetValue(key, out object value) && value is float number ? number : defaultValue;
-
         public static string GetString(string key, string defaultValue = "") => values.TryGetValue(key, out object value) && value is string text ? text : defaultValue;
 
         public static void SetInt(string key, int value)
-        {
-            values[key] = value;
-        }
-
-        public static void SetFloat(string key, float value)
         {
             values[key] = value;
         }
@@ -70,9 +63,6 @@ namespace UnityEngine
                     case "i":
                         values[key] = int.Parse(value, CultureInfo.InvariantCulture);
                         break;
-                    case "f":
-                        values[key] = float.Parse(value, CultureInfo.InvariantCulture);
-                        break;
                     default:
                         values[key] = value;
                         break;
@@ -92,7 +82,7 @@ namespace UnityEngine
             StringBuilder text = new StringBuilder();
             foreach (KeyValuePair<string, object> pair in values)
             {
-                string type = pair.Value is int ? "i" : pair.Value is float ? "f" : "s";
+                string type = pair.Value is int ? "i" : "s";
                 string value = string.Format(CultureInfo.InvariantCulture, "{0}", pair.Value);
                 text.Append(Escape(pair.Key)).Append('\t').Append(type).Append('\t').Append(Escape(value)).Append('\n');
             }
