@@ -1,4 +1,5 @@
 using System;
+using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -18,9 +19,37 @@ public abstract class GameTest
         PlayerPrefs.DeleteAll();
         GooglePlayGames.PlayGamesPlatform.Reset();
         UnityEngine.Random.InitState(1);
+        Relaunch(scene);
+    }
+
+    /// <summary>
+    /// Starts the game again on that scene, keeping the prefs, as a new launch does.
+    /// </summary>
+    protected static void Relaunch(string scene)
+    {
+        Engine.Reset();
         Scenes.Register();
         Engine.LoadScene(scene);
         Engine.Step();
+    }
+
+    /// <summary>
+    /// Runs the commands and returns what the game logged meanwhile.
+    /// </summary>
+    protected static string Logged(params string[] commands)
+    {
+        TextWriter console = Console.Out;
+        StringWriter log = new StringWriter();
+        Console.SetOut(log);
+        try
+        {
+            Play(commands);
+        }
+        finally
+        {
+            Console.SetOut(console);
+        }
+        return log.ToString();
     }
 
     /// <summary>

@@ -11,36 +11,6 @@ public class MenuTests : GameTest
     const string Lives = "ExaGames.Common.Lives";
     const string NextLifeTime = "ExaGames.Common.NextLifeTime";
 
-    /// <summary>
-    /// Starts the game again on the Desert scene with the prefs kept, as a new launch does.
-    /// </summary>
-    static void Relaunch()
-    {
-        Engine.Reset();
-        Scenes.Register();
-        Engine.LoadScene("Desert");
-        Engine.Step();
-    }
-
-    /// <summary>
-    /// What the game logs while the commands run.
-    /// </summary>
-    static string Logged(params string[] commands)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Play(commands);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
-    }
-
     static float Volume(string parameter)
     {
         Assert.True(GameManager.instance.mixer.GetFloat(parameter, out float volume), parameter + " is not set");
@@ -72,7 +42,7 @@ public class MenuTests : GameTest
         Open("Desert");
         PlayerPrefs.SetString(GameManager.HIGH_SCORE, "42");
         PlayerPrefs.SetString("CivSaves", "25");
-        Relaunch();
+        Relaunch("Desert");
 
         Assert.Equal("Hi Score: 42", TextOf("highScoreText"));
         Assert.Equal("25", TextOf("civilianSavesText"));

@@ -172,31 +172,20 @@ public class RunTests : GameTest
     [Fact]
     public void EnemiesWalkInWavesThatComeCloserAndKillsRaiseTheHighScore()
     {
-        System.IO.StringWriter log = new System.IO.StringWriter();
-        System.IO.TextWriter console = System.Console.Out;
-        System.Console.SetOut(log);
-        try
-        {
-            StartRun();
-            EnemyGenerator generator = Find<EnemyGenerator>("EnemyGenerator");
-            Play("key UpArrow", "wait 0.5");
-            EnemyController walker = EnemyAhead();
-            float x = walker.transform.position.x;
-            Fire(3);
-            Assert.True(walker.transform.position.x < x);
-            Assert.Equal("10", TextOf("scoreText"));
-            Assert.Equal("10", PlayerPrefs.GetString("HighScore"));
+        StartRun();
+        EnemyGenerator generator = Find<EnemyGenerator>("EnemyGenerator");
+        Play("key UpArrow", "wait 0.5");
+        EnemyController walker = EnemyAhead();
+        float x = walker.transform.position.x;
+        Fire(3);
+        Assert.True(walker.transform.position.x < x);
+        Assert.Equal("10", TextOf("scoreText"));
+        Assert.Equal("10", PlayerPrefs.GetString("HighScore"));
 
-            Play("key DownArrow", "wait 3");
-            Assert.Contains("wave_level=Wave_1", log.ToString());
-            Assert.Equal(2, generator.wave);
-            Assert.Equal(13.5f, generator.minDistance, 3);
-            Assert.Equal(21.25f, generator.maxDistance, 3);
-        }
-        finally
-        {
-            System.Console.SetOut(console);
-        }
+        Assert.Contains("wave_level=Wave_1", Logged("key DownArrow", "wait 3"));
+        Assert.Equal(2, generator.wave);
+        Assert.Equal(13.5f, generator.minDistance, 3);
+        Assert.Equal(21.25f, generator.maxDistance, 3);
     }
 
     [Fact]

@@ -10,36 +10,6 @@ public class ShopAndScenesTests : GameTest
 {
     const string Coins = DailyRewardManager.COINS_COLLECTED;
 
-    /// <summary>
-    /// Starts the game again on that scene, keeping the prefs, as a new launch does.
-    /// </summary>
-    static void Relaunch(string scene)
-    {
-        Engine.Reset();
-        Scenes.Register();
-        Engine.LoadScene(scene);
-        Engine.Step();
-    }
-
-    /// <summary>
-    /// Runs the commands and returns what the game logged meanwhile.
-    /// </summary>
-    static string Logged(params string[] commands)
-    {
-        TextWriter console = Console.Out;
-        StringWriter log = new StringWriter();
-        Console.SetOut(log);
-        try
-        {
-            Play(commands);
-        }
-        finally
-        {
-            Console.SetOut(console);
-        }
-        return log.ToString();
-    }
-
     [Fact]
     public void ArmoryShowsAmmoInfoAndBuysADayOfUpgradeKeptOverALaunch()
     {
