@@ -104,7 +104,7 @@ public static class Program
         Button button = null;
         foreach (Button candidate in UnityEngine.Object.FindObjectsOfType<Button>())
         {
-            if (candidate.gameObject.name == name && candidate.gameObject.activeInHierarchy)
+            if (candidate.gameObject.name == name)
             {
                 button = candidate;
             }
@@ -154,15 +154,12 @@ public static class Program
     {
         foreach (Text text in UnityEngine.Object.FindObjectsOfType<Text>())
         {
-            if (text.gameObject.activeInHierarchy)
-            {
-                Console.WriteLine(text.gameObject.name + ": " + text.text);
-            }
+            Console.WriteLine(text.gameObject.name + ": " + text.text);
         }
         foreach (Animator animator in UnityEngine.Object.FindObjectsOfType<Animator>())
         {
             string bools = string.Join(", ", animator.TrueBools);
-            if (animator.gameObject.activeInHierarchy && bools != "")
+            if (bools != "")
             {
                 Console.WriteLine(animator.gameObject.name + ": " + bools);
             }
@@ -189,14 +186,11 @@ public static class Program
     }
 
     /// <summary>
-    /// Prints one line: the label and the object's position, when the object is active.
+    /// Prints one line: the label and the object's position.
     /// </summary>
     static void ShowPosition(string label, GameObject item)
     {
-        if (item.activeInHierarchy)
-        {
-            Vector3 position = item.transform.position;
-            Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##}, {3:0.##})", label, position.x, position.y, position.z));
-        }
+        Vector3 position = item.transform.position;
+        Console.WriteLine(string.Format(CultureInfo.InvariantCulture, "{0} ({1:0.##}, {2:0.##}, {3:0.##})", label, position.x, position.y, position.z));
     }
 }

@@ -131,8 +131,7 @@ public static partial class Scenes
         PlayableDirector[] directors = new PlayableDirector[8];
         for (int index = 0; index < directors.Length; index++)
         {
-            directors[index] = Add<PlayableDirector>(field + "[" + index + "]");
-            directors[index].duration = duration;
+            directors[index] = Timed(field + "[" + index + "]", null, duration);
         }
         return directors;
     }

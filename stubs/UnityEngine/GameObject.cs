@@ -87,25 +87,25 @@ namespace UnityEngine
             return default;
         }
 
-        public T GetComponentInChildren<T>(bool includeInactive = false)
+        public T GetComponentInChildren<T>()
         {
-            T[] found = GetComponentsInChildren<T>(includeInactive);
+            T[] found = GetComponentsInChildren<T>();
             return found.Length > 0 ? found[0] : default;
         }
 
         /// <summary>
-        /// Components of type T on this object and below, depth first, skipping inactive objects unless asked.
+        /// Components of type T on this object and below, depth first, skipping inactive objects.
         /// </summary>
-        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
+        public T[] GetComponentsInChildren<T>()
         {
             List<T> found = new List<T>();
-            Collect(this, found, includeInactive);
+            Collect(this, found);
             return found.ToArray();
         }
 
-        static void Collect<T>(GameObject gameObject, List<T> found, bool includeInactive)
+        static void Collect<T>(GameObject gameObject, List<T> found)
         {
-            if (!includeInactive && !gameObject.activeInHierarchy)
+            if (!gameObject.activeInHierarchy)
             {
                 return;
             }
@@ -118,7 +118,7 @@ namespace UnityEngine
             }
             foreach (Transform child in gameObject.transform.children)
             {
-                Collect(child.gameObject, found, includeInactive);
+                Collect(child.gameObject, found);
             }
         }
 
