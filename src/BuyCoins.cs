@@ -21,6 +21,7 @@ public class BuyCoins : MonoBehaviour
     public static void AddCoins(int _coins)
     {
         PlayerPrefs.SetInt("com.belriro.survivorsrush.coins_collected", PlayerPrefs.GetInt("com.belriro.survivorsrush.coins_collected") + _coins);
+        DailyRewardManager.instance.GetCoinCount();
         foreach (UnityEngine.UI.Text text in GameManager.instance.coinAmount)
         {
             text.text = PlayerPrefs.GetInt("com.belriro.survivorsrush.coins_collected").ToString();

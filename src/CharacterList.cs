@@ -72,6 +72,7 @@ public class CharacterList : MonoBehaviour
                 _selectedCharacter = "The Scout";
                 break;
             case "com.belriro.survivorrush.hunter":
+                _selectedCharacter = "The Hunter";
                 break;
             default:
                 break;

@@ -77,9 +77,7 @@ public class DailyRewardManager : MonoBehaviour
                     currentDay = PlayerPrefs.GetInt(DAYS_PLAYED) + 1;
                 }
                 else { currentDay = 5; }
-                // The next deadline is counted from the previous deadline, not from now, so
-                // claiming late in the window does not push the schedule back.
-                SetTimer(nextRewardTime); // Set the timer to award reward in 24 hours
+                SetTimer(System.DateTime.Now); // Set the timer to award reward in 24 hours
             }
             // If the reward timer missed 48 hours, start back at day one
             else if (timeMissed.Ticks > 0f)

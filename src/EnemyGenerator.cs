@@ -66,15 +66,15 @@ public class EnemyGenerator : BaseBehaviour
             waveIncreaseDistance += (int)(waveIncreaseDistance * 1.25f);
             GamePlayAnalytics.instance.NextWave("Wave_" + wave.ToString(), PlayerPrefs.GetString("CurrentPlayer"));
             wave++;
-            // Wave 2 allows enemy indices 0 to 3; the index never exceeds the last array entry,
-            // and Random.Range leaves out maxIndex itself.
+            // Wave 2 allows enemy indices 0 to 3; Random.Range leaves out maxIndex itself, so the
+            // cap is the array's length and the last enemy can be picked.
             if (wave * 2 < theEnemy.Length)
             {
                 maxIndex = wave * 2;
             }
             else
             {
-                maxIndex = theEnemy.Length - 1;
+                maxIndex = theEnemy.Length;
             }
         }
         if (transform.position.x < generationPoint.position.x)

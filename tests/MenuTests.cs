@@ -150,9 +150,9 @@ public class MenuTests : GameTest
         Open("Desert");
         Play("press CloseWindow");
 
-        Assert.Equal(2, Claim(1, 1));
+        Assert.Equal(2, Claim(30, 1));
         Assert.Equal(2, PlayerPrefs.GetInt(DailyRewardManager.DAYS_PLAYED));
-        Assert.True(DateTime.Parse(PlayerPrefs.GetString(DailyRewardManager.NEXT_OPEN)) < DateTime.Now.AddHours(23.5));
+        Assert.True(DateTime.Parse(PlayerPrefs.GetString(DailyRewardManager.NEXT_OPEN)) > DateTime.Now.AddHours(23.5));
         Assert.Equal(5, Claim(1, 5));
         Assert.Equal(0, Claim(-1, 3));
         Assert.Equal(1, Claim(49, 4));

@@ -141,6 +141,7 @@ public class RunTests : GameTest
         Play("wait 3");
         Assert.NotNull(GameObject.FindGameObjectWithTag("AmmoBox"));
 
+        Manager.BaseHeal();
         Fire(5);
         Play("wait 1.3");
         Assert.Equal("3 / 0", TextOf("playerAmmo"));
@@ -382,7 +383,10 @@ public class RunTests : GameTest
         Assert.Equal(9.35f, generator.maxDistance, 3);
         Assert.Equal(101, generator.waveIncreaseDistance);
         Assert.Equal(7, generator.wave);
-        Assert.Equal(3, generator.maxIndex);
+        Assert.Equal(4, generator.maxIndex);
+        generator.generationPoint.position += new Vector3(300, 0, 0);
+        Play("wait 1");
+        Assert.Contains(Object.FindObjectsOfType<EnemyController>(), enemy => enemy.name.StartsWith("Crawler"));
     }
 
     [Fact]

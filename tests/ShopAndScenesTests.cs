@@ -48,16 +48,18 @@ public class ShopAndScenesTests : GameTest
         UnityPurchasing.Controller.CompletePurchase(Purchaser.PRODUCT_150COIN);
         Assert.Equal("151", TextOf("coinAmount"));
         Assert.Equal(151, PlayerPrefs.GetInt(Coins));
+        Play("press OpenArmory", "press OpenAmmoInfo(Incendiary)", "press SelectedAmmoType");
+        Assert.Equal("141", TextOf("coinAmount"));
 
         log = Logged("press SettingsOpen", "press PurchaseRestore");
         Assert.Contains("RestorePurchases FAIL. Not supported on this platform. Current = Android", log);
 
         Open("Characters");
-        Play("swipe left", "press OpenIAP", "press BuyIAP");
+        Play("swipe right", "press OpenIAP", "press BuyIAP");
         Assert.True(GameObject.Find("SelectCharacter") == null);
 
-        UnityPurchasing.Controller.CompletePurchase(Purchaser.PRODUCT_MERC);
-        Assert.Equal("Unlocked", PlayerPrefs.GetString("The Merc"));
+        UnityPurchasing.Controller.CompletePurchase(Purchaser.PRODUCT_HUNTER);
+        Assert.Equal("Unlocked", PlayerPrefs.GetString("The Hunter"));
         Assert.True(GameObject.Find("SelectCharacter") != null);
     }
 
