@@ -64,6 +64,7 @@ public static partial class Scenes
         OnClock(cameraMovement.gameObject, "Root");
         Transform generationPoint = Place(Make("generationPoint", cameraMovement.transform).transform, 60, -10, 15);
         Place(Make("DestructionPoint", cameraMovement.transform).transform, -20, -20, 15);
+        Engine.InView = position => position.x <= generationPoint.position.x;
         BuildGenerators(generationPoint);
 
         MainMenueBackground menuBackground = Add<MainMenueBackground>("MainMenueBackground");
@@ -74,6 +75,7 @@ public static partial class Scenes
         {
             menuBackground.playables[index] = Engine.Prefab("MenuBackground" + (index + 1)).AddComponent<PlayableDirector>();
             menuBackground.playables[index].duration = 12;
+            menuBackground.playables[index].playOnAwake = true;
         }
         GameObject gameTips = Make("GameTips");
         gameTips.tag = "GameTips";
@@ -87,6 +89,8 @@ public static partial class Scenes
         OnClock(gameManager.gameObject, "UI");
         gameManager.rClock = rootClock;
         gameManager.mixer = new UnityEngine.Audio.AudioMixer { name = "mixer" };
+        gameManager.mixer.SetFloat("musicVol", -80);
+        gameManager.mixer.SetFloat("sfxVol", -80);
         gameManager.gameCameras = new CinemachineVirtualCamera[] { Add<CinemachineVirtualCamera>("gameCameras[0]"), Add<CinemachineVirtualCamera>("gameCameras[1]") };
         gameManager.loseAlive = Timed("loseAlive", null, 5);
         gameManager.loseDead = Timed("loseDead", null, 9.5);
@@ -151,6 +155,7 @@ public static partial class Scenes
         gameManager.livesAreFull = new GameObject[] { Make("livesAreFull", main) };
         gameManager.timeToNextLife = Label("timeToNextLife", gameManager.livesAreFull[0].transform);
         gameManager.charNotifictaion = Make("charNotifictaion", main);
+        Label("charNotifictaionText", gameManager.charNotifictaion.transform, "New character");
         dailyReward.startButton = MakeButton("JustPlay", main, gameManager.JustPlay);
         dailyReward.charButton = MakeButton("CharacterSelection", main, () =>
         {
@@ -277,6 +282,7 @@ public static partial class Scenes
 
         player.knifeObject = Engine.Prefab("knifeObject");
         BulletController knife = player.knifeObject.AddComponent<BulletController>();
+        player.knifeObject.AddComponent<Renderer>();
         knife.moveSpeed = 20;
         knife.damage = 3;
         OnClock(player.knifeObject, "Root");

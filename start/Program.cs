@@ -1,6 +1,7 @@
 using System;
 using System.Globalization;
 using UnityEngine;
+using UnityEngine.Playables;
 using UnityEngine.UI;
 
 /// <summary>
@@ -147,8 +148,8 @@ public static class Program
     }
 
     /// <summary>
-    /// Prints the screen as text: each active text, each active animator's true bools, and where the player,
-    /// the enemies, the civilians and the pickups are.
+    /// Prints the screen as text: each active text, each active animator's true bools, each playing timeline, and
+    /// where the player, the enemies, the civilians, the pickups and the thrown knives are.
     /// </summary>
     static void Show()
     {
@@ -162,6 +163,13 @@ public static class Program
             if (bools != "")
             {
                 Console.WriteLine(animator.gameObject.name + ": " + bools);
+            }
+        }
+        foreach (PlayableDirector director in UnityEngine.Object.FindObjectsOfType<PlayableDirector>())
+        {
+            if (director.state == PlayState.Playing)
+            {
+                Console.WriteLine("playing: " + director.gameObject.name);
             }
         }
         foreach (PlayerController player in UnityEngine.Object.FindObjectsOfType<PlayerController>())
@@ -182,6 +190,10 @@ public static class Program
             {
                 ShowPosition(item.gameObject.tag, item.gameObject);
             }
+        }
+        foreach (BulletController knife in UnityEngine.Object.FindObjectsOfType<BulletController>())
+        {
+            ShowPosition("knifeObject", knife.gameObject);
         }
     }
 

@@ -40,6 +40,7 @@ public class MenuTests : GameTest
     public void MainMenuShowsScoresCoinsLivesTheNewCharacterNoticeAndBackgroundsWithTips()
     {
         Open("Desert");
+        Assert.DoesNotContain("New character", Logged("show"));
         PlayerPrefs.SetString(GameManager.HIGH_SCORE, "42");
         PlayerPrefs.SetString("CivSaves", "25");
         Relaunch("Desert");
@@ -48,12 +49,16 @@ public class MenuTests : GameTest
         Assert.Equal("25", TextOf("civilianSavesText"));
         Assert.Equal("1", TextOf("coinAmount"));
         Assert.Equal("5", TextOf("currentLives"));
-        Assert.True(GameObject.Find("charNotifictaion") != null);
         string first = Background();
+        string shown = Logged("show");
+        Assert.Contains("charNotifictaionText: New character", shown);
+        Assert.Contains("playing: " + first, shown);
         Play("wait 8");
         Assert.Single(new[] { "Tip1", "Tip2", "Tip3" }, tip => Find<PlayableDirector>(tip).state == PlayState.Playing);
+        Assert.Matches("playing: Tip[123]", Logged("show"));
         Play("wait 4");
         Assert.NotEqual(first, Background());
+        Assert.Contains("playing: " + Background(), Logged("show"));
     }
 
     [Fact]
@@ -108,6 +113,9 @@ public class MenuTests : GameTest
         Assert.Equal(-80, Volume("sfxVol"));
         Play("key Escape");
         Assert.False(settings.GetBool("OpenSettings_b"));
+
+        Relaunch("Desert");
+        Assert.Equal(-80, Volume("musicVol"));
     }
 
     [Fact]

@@ -166,7 +166,11 @@ public class RunTests : GameTest
 
         Play("wait 3");
         Assert.Equal("2 / 2 ", TextOf("playerAmmo"));
-        Play("key DownArrow", "key W", "wait 0.6");
+        Play("key DownArrow", "key DownArrow", "key S", "wait 0.3");
+        Assert.Contains("knifeObject (", Logged("show"));
+        Play("wait 5");
+        Assert.DoesNotContain("knifeObject", Logged("show"));
+        Play("key W", "wait 0.6");
         Assert.Equal("12 / 36", TextOf("playerAmmo"));
     }
 

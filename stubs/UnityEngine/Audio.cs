@@ -10,8 +10,12 @@ namespace UnityEngine.Audio
     {
         readonly Dictionary<string, float> parameters = new Dictionary<string, float>();
 
+        /// <summary>
+        /// Sets the parameter and logs it (adding 0 prints -0 as 0, as Unity's log does).
+        /// </summary>
         public bool SetFloat(string name, float value)
         {
+            Debug.Log("Mixer " + name + ": " + (value + 0f));
             parameters[name] = value;
             return true;
         }

@@ -35,11 +35,13 @@ namespace UnityEngine
     }
 
     /// <summary>
-    /// Something drawn, which can be turned off.
+    /// Something drawn, which can be turned off; isVisible while the camera shows it (Engine.InView).
     /// </summary>
     public class Renderer : Component
     {
         public bool enabled = true;
+
+        public bool isVisible { get; internal set; }
     }
 
     /// <summary>

@@ -32,6 +32,12 @@ namespace UnityEngine
 
         public static readonly List<Exception> Exceptions = new List<Exception>();
 
+        /// <summary>
+        /// Whether the camera shows a point, as the start sets it for its scene; a renderer that leaves the view
+        /// sends OnBecameInvisible to its object, as Unity's renderer does.
+        /// </summary>
+        public static Predicate<Vector3> InView = position => true;
+
         internal static readonly List<GameObject> objects = new List<GameObject>();
         internal static readonly List<(MonoBehaviour owner, string methodName, float time)> invokes = new List<(MonoBehaviour, string, float)>();
         internal static bool building;
@@ -75,8 +81,8 @@ namespace UnityEngine
         internal static string SceneName(int buildIndex) => buildIndex >= 0 && buildIndex < scenes.Count ? scenes[buildIndex].name : null;
 
         /// <summary>
-        /// Loads the scene now: destroys every root not kept by DontDestroyOnLoad, builds the scene, then runs
-        /// Awake for the components on active objects that have not had it.
+        /// Loads the scene now: destroys every root not kept by DontDestroyOnLoad, builds the scene (which may set
+        /// its view), then runs Awake for the components on active objects that have not had it.
         /// </summary>
         public static void LoadScene(string name)
         {
@@ -94,6 +100,7 @@ namespace UnityEngine
                 }
             }
             activeScene = new Scene(name, index);
+            InView = position => true;
             building = true;
             try
             {
@@ -121,7 +128,7 @@ namespace UnityEngine
 
         /// <summary>
         /// One frame: Start then Update, coroutines, invokes, LateUpdate, physics, directors and animator events,
-        /// destroys, a pending scene load; then the time advances by 1/30 s.
+        /// renderers leaving the view, destroys, a pending scene load; then the time advances by 1/30 s.
         /// </summary>
         public static void Step()
         {
@@ -161,6 +168,15 @@ namespace UnityEngine
             Physics.Simulate();
             Live<PlayableDirector>().ForEach(director => director.Advance());
             Live<Animator>().ForEach(animator => animator.Advance());
+            foreach (Renderer renderer in Live<Renderer>())
+            {
+                bool visible = InView(renderer.transform.position);
+                if (renderer.isVisible && !visible)
+                {
+                    Send(renderer.gameObject, "OnBecameInvisible", none);
+                }
+                renderer.isVisible = visible;
+            }
             RunDestroys();
             if (pendingScene != null)
             {
@@ -230,6 +246,10 @@ namespace UnityEngine
                 if (component is MonoBehaviour behaviour)
                 {
                     Call(behaviour, "Awake", none);
+                }
+                else if (component is PlayableDirector director && director.playOnAwake)
+                {
+                    director.Play();
                 }
             }
         }

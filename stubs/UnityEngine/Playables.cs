@@ -8,13 +8,15 @@ namespace UnityEngine.Playables
     }
 
     /// <summary>
-    /// A timeline: while playing, its time advances each frame and holds at the duration (set by the start).
+    /// A timeline: while playing, its time advances each frame and holds at the duration (set by the start); one
+    /// set to play on awake plays when its Awake comes.
     /// </summary>
     public class PlayableDirector : Behaviour
     {
         public double initialTime;
         public double time;
         public double duration;
+        public bool playOnAwake;
 
         public PlayState state { get; private set; }
 
