@@ -18,6 +18,8 @@ public class CharacterSelection : MonoBehaviour
 
     private int index; // index in array
 
+    private int shownIndex; // index of the character whose camera and dance are playing
+
     public Text cName; // Text to store class name
 
     public Text cDescription; // Text to store class description
@@ -85,8 +87,9 @@ public class CharacterSelection : MonoBehaviour
     /// </summary>
     public void NextCharacterSetup()
     {
-        characterCamaras[index].Stop(); // Stop current camera position
-        playerAnimations[index].Stop(); // Stop current characters dance
+        characterCamaras[shownIndex].Stop(); // Stop current camera position
+        playerAnimations[shownIndex].Stop(); // Stop current characters dance
+        shownIndex = index;
 
         characterCamaras[index].Play(); // Play next camera
         playerAnimations[index].Play(); // play next characters dance

@@ -38,7 +38,7 @@ public class DailyRewardManager : MonoBehaviour
             PlayerPrefs.DeleteKey(DAYS_PLAYED);
         }
 
-        if (Input.GetKey(KeyCode.Escape))
+        if (Input.GetKeyDown(KeyCode.Escape))
         {
             CloseWindow();
         }

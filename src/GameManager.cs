@@ -421,7 +421,7 @@ public class GameManager : BaseBehaviour
             settingsOptions.SetBool(SETTINGS_OPEN, false);
         }
         // Back closes settings first and only then the armory, one panel per press.
-        if(Input.GetKey(KeyCode.Escape))
+        if(Input.GetKeyDown(KeyCode.Escape))
         {
             if(settingsOptions.GetBool(SETTINGS_OPEN))
             {

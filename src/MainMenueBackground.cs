@@ -80,10 +80,11 @@ public class MainMenueBackground : BaseBehaviour
 
         do
         {
-            // The do-while rejects the previous index, so two backgrounds in a row always differ.
+            // The do-while rejects the previous index, so two backgrounds in a row differ when there
+            // are two or more.
             mmIndex = Random.Range(0, playables.Length);
         }
-        while (mmIndex == lastMM);
+        while (mmIndex == lastMM && playables.Length > 1);
 
         lastMM = mmIndex;
         Instantiate(playables[mmIndex], mainCreationPoint);
@@ -141,7 +142,7 @@ public class MainMenueBackground : BaseBehaviour
         {
             tipIndex = Random.Range(0, tips.Length);
         }
-        while (tipIndex == lastTip);
+        while (tipIndex == lastTip && tips.Length > 1);
 
         lastTip = tipIndex;
 

@@ -190,13 +190,13 @@ public class PlayerController : MoveController {
             MoveDown();
         }
 
-        if (Input.GetKeyDown(KeyCode.W) && !anim.GetBool("Reload_b")) {
+        if (Input.GetKeyDown(KeyCode.W) && anim != null && !anim.GetBool("Reload_b")) {
             SwapWeapons();
         }
 
         // Keyboard fire honours the button's interactable flag, so it obeys the same cooldown as
         // the touch button.
-        if (Input.GetKeyDown(KeyCode.S) && shootButton.IsInteractable()) {
+        if (Input.GetKeyDown(KeyCode.S) && anim != null && shootButton.IsInteractable()) {
             Shooting();
         }
         if (Input.GetKeyDown(KeyCode.R)) {
@@ -663,7 +663,7 @@ public class PlayerController : MoveController {
         Destroy(killerZombie.GetComponent<EnemyController>());
 
         anim.SetFloat("Speed_f", 1);
-        anim.SetInteger("WeaponType_int", wType);
+        anim.SetInteger("WeaponType_int", melee ? 13 : wType);
 
         shootButton.interactable = true;
 

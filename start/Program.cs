@@ -10,7 +10,7 @@ using UnityEngine.UI;
 /// </summary>
 public static class Program
 {
-    const string Usage = "commands: press NAME | key KEY | swipe up|down|left|right | wait SECONDS | show | focus on|off | quit";
+    const string Usage = "commands: press NAME | key KEY [SECONDS] | swipe up|down|left|right | wait SECONDS | show | focus on|off | quit";
 
     /// <summary>
     /// The screen centre, where a swipe starts.
@@ -60,12 +60,13 @@ public static class Program
     }
 
     /// <summary>
-    /// Runs one command: press NAME, key KEY, swipe DIRECTION, wait SECONDS, show, focus on|off.
+    /// Runs one command: press NAME, key KEY [SECONDS], swipe DIRECTION, wait SECONDS, show, focus on|off.
     /// </summary>
     public static void Execute(string line)
     {
         string[] words = line.Trim().Split(' ', 2, StringSplitOptions.RemoveEmptyEntries);
         string argument = words.Length > 1 ? words[1].Trim() : "";
+        string[] keyAndTime = argument.Split(' ', 2);
         KeyCode key;
         float seconds;
         switch (words.Length > 0 ? words[0] : "")
@@ -73,9 +74,15 @@ public static class Program
             case "press":
                 Press(argument);
                 break;
-            case "key" when Enum.TryParse(argument, out key):
+            case "key" when Enum.TryParse(keyAndTime[0], out key):
+                // Held for one frame, or for SECONDS when given; only the first frame sees it go down.
                 Input.HoldKey(key);
                 Engine.Step();
+                if (keyAndTime.Length > 1 && float.TryParse(keyAndTime[1], NumberStyles.Float, CultureInfo.InvariantCulture, out seconds))
+                {
+                    Engine.Run(seconds - Time.deltaTime);
+                }
+                Input.ReleaseKey(key);
                 break;
             case "swipe" when argument == "up" || argument == "down" || argument == "left" || argument == "right":
                 Swipe(argument);

@@ -71,6 +71,10 @@ public class MenuTests : GameTest
         Play("press CloseWindow");
         Assert.Equal("1", TextOf("coinAmount"));
         Assert.True(Find<Button>("JustPlay").IsInteractable());
+
+        int backgrounds = MainMenueBackground.instance.transform.childCount;
+        Play("key Escape 0.3", "wait 0.2");
+        Assert.InRange(MainMenueBackground.instance.transform.childCount, backgrounds, backgrounds + 1);
     }
 
     [Fact]
@@ -113,6 +117,9 @@ public class MenuTests : GameTest
         Assert.Equal(-80, Volume("sfxVol"));
         Play("key Escape");
         Assert.False(settings.GetBool("OpenSettings_b"));
+        Play("press OpenArmory", "press SettingsOpen", "key Escape 0.2");
+        Assert.False(settings.GetBool("OpenSettings_b"));
+        Assert.True(Find<Animator>("armoryAnim").GetBool("Open"));
 
         Relaunch("Desert");
         Assert.Equal(-80, Volume("musicVol"));

@@ -232,7 +232,7 @@ public class RunTests : GameTest
     public void DyingOffersOneContinueThatResumesTheRun()
     {
         StartRun();
-        Play("key UpArrow", "wait 5");
+        Play("key UpArrow", "swipe left", "wait 4.9");
         Assert.Equal("You Died", Manager.gameOverMessage.text);
         float x = Player.transform.position.x;
         Play("wait 4.5");
@@ -240,6 +240,8 @@ public class RunTests : GameTest
 
         Play("press SaveYourself", "wait 1");
         Assert.True(Player.transform.position.x > x + 3);
+        Play("key S", "wait 0.3");
+        Assert.Equal(1, Player.knifeAmmo);
 
         Play("wait 4");
         Assert.Null(GameObject.Find("SaveYourself"));

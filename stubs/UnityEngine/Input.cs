@@ -44,7 +44,9 @@ namespace UnityEngine
     public static class Input
     {
         static readonly HashSet<KeyCode> heldKeys = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> pressedKeys = new HashSet<KeyCode>();
         static readonly HashSet<KeyCode> keysThisFrame = new HashSet<KeyCode>();
+        static readonly HashSet<KeyCode> keysDownThisFrame = new HashSet<KeyCode>();
         static bool mouseHeld;
         static bool mouseHeldNext;
         static bool mouseDown;
@@ -59,7 +61,7 @@ namespace UnityEngine
 
         public static bool GetKey(KeyCode key) => keysThisFrame.Contains(key);
 
-        public static bool GetKeyDown(KeyCode key) => keysThisFrame.Contains(key);
+        public static bool GetKeyDown(KeyCode key) => keysDownThisFrame.Contains(key);
 
         public static bool GetMouseButton(int button) => button == 0 && mouseHeld;
 
@@ -68,11 +70,20 @@ namespace UnityEngine
         public static bool GetMouseButtonUp(int button) => button == 0 && mouseUp;
 
         /// <summary>
-        /// Host: the key is down during the next frame only.
+        /// Host: the key goes down in the next frame and stays held until ReleaseKey.
         /// </summary>
         public static void HoldKey(KeyCode key)
         {
             heldKeys.Add(key);
+            pressedKeys.Add(key);
+        }
+
+        /// <summary>
+        /// Host: the key is up from the next frame on.
+        /// </summary>
+        public static void ReleaseKey(KeyCode key)
+        {
+            heldKeys.Remove(key);
         }
 
         /// <summary>
@@ -90,7 +101,8 @@ namespace UnityEngine
         internal static void BeginFrame()
         {
             keysThisFrame.UnionWith(heldKeys);
-            heldKeys.Clear();
+            keysDownThisFrame.UnionWith(pressedKeys);
+            pressedKeys.Clear();
             mouseDown = mouseHeldNext && !mouseHeld;
             mouseUp = !mouseHeldNext && mouseHeld;
             mouseHeld = mouseHeldNext;
@@ -102,6 +114,7 @@ namespace UnityEngine
         internal static void EndFrame()
         {
             keysThisFrame.Clear();
+            keysDownThisFrame.Clear();
             mouseDown = false;
             mouseUp = false;
         }
@@ -113,6 +126,7 @@ namespace UnityEngine
         {
             EndFrame();
             heldKeys.Clear();
+            pressedKeys.Clear();
             mouseHeld = false;
             mouseHeldNext = false;
             mousePosition = Vector3.zero;
