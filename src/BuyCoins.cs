@@ -20,11 +20,11 @@ public class BuyCoins : MonoBehaviour
 
     public static void AddCoins(int _coins)
     {
-        PlayerPrefs.SetInt("com.belriro.survivorsrush.coins_collected", PlayerPrefs.GetInt("com.belriro.survivorsrush.coins_collected") + _coins);
+        PlayerPrefs.SetInt(DailyRewardManager.COINS_COLLECTED, PlayerPrefs.GetInt(DailyRewardManager.COINS_COLLECTED) + _coins);
         DailyRewardManager.instance.GetCoinCount();
         foreach (UnityEngine.UI.Text text in GameManager.instance.coinAmount)
         {
-            text.text = PlayerPrefs.GetInt("com.belriro.survivorsrush.coins_collected").ToString();
+            text.text = PlayerPrefs.GetInt(DailyRewardManager.COINS_COLLECTED).ToString();
         }
     }
 }

@@ -43,9 +43,9 @@ public class CharacterList : MonoBehaviour
 
     public void GameHasBeenRestarted()
     {
-        if (PlayerPrefs.HasKey("com.belriro.survivorrush.first_run")) // Checks if it is the first time the game has run
+        if (PlayerPrefs.HasKey(LoadingScene.FIRST_RUN)) // Checks if it is the first time the game has run
         {
-            PlayerPrefs.DeleteKey("com.belriro.survivorrush.first_run"); // Remove the first run key
+            PlayerPrefs.DeleteKey(LoadingScene.FIRST_RUN); // Remove the first run key
         }
     }
 

@@ -140,7 +140,7 @@ public class CharacterSelection : MonoBehaviour
     /// </summary>
     public IEnumerator SelectCharacter()
     {      
-        PlayerPrefs.SetString("CurrentPlayer", names[index]); // Save the master character for current use
+        PlayerPrefs.SetString(GameManager.CURRENT_PLAYER, names[index]); // Save the master character for current use
 
         PlayerPrefs.SetString("Restart", "Y");
 

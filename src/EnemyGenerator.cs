@@ -64,7 +64,7 @@ public class EnemyGenerator : BaseBehaviour
             }
             // The threshold grows by 125% of itself, so a threshold of 100 becomes 225, then 506.
             waveIncreaseDistance += (int)(waveIncreaseDistance * 1.25f);
-            GamePlayAnalytics.instance.NextWave("Wave_" + wave.ToString(), PlayerPrefs.GetString("CurrentPlayer"));
+            GamePlayAnalytics.instance.NextWave("Wave_" + wave.ToString(), PlayerPrefs.GetString(GameManager.CURRENT_PLAYER));
             wave++;
             // Wave 2 allows enemy indices 0 to 3; Random.Range leaves out maxIndex itself, so the
             // cap is the array's length and the last enemy can be picked.

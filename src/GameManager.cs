@@ -210,11 +210,11 @@ public class GameManager : BaseBehaviour
             PlayerPrefs.SetInt("ExaGames.Common.MaxLives", 5);
         }
         //Update Store Coin display
-        if (PlayerPrefs.HasKey("com.belriro.survivorsrush.coins_collected"))
+        if (PlayerPrefs.HasKey(DailyRewardManager.COINS_COLLECTED))
         {
             foreach (Text item in coinAmount)
             {
-                item.text = PlayerPrefs.GetInt("com.belriro.survivorsrush.coins_collected").ToString();
+                item.text = PlayerPrefs.GetInt(DailyRewardManager.COINS_COLLECTED).ToString();
             }
         }            
         #region AmmoManager
@@ -321,7 +321,7 @@ public class GameManager : BaseBehaviour
         {
             // With no first-run key the menu background is built here, unless it is already
             // playing.
-            if (!PlayerPrefs.HasKey("com.belriro.survivorrush.first_run"))
+            if (!PlayerPrefs.HasKey(LoadingScene.FIRST_RUN))
             {
                 if (MainMenueBackground.instance.backgroundPlaying == false)
                 {
@@ -442,9 +442,9 @@ public class GameManager : BaseBehaviour
         if (isFocused)
         {
             //Check if PlayerPrefCheck is set
-            if (PlayerPrefs.HasKey("com.belriro.survivorsrush.daily_reward"))
+            if (PlayerPrefs.HasKey(DailyRewardManager.NEXT_OPEN))
             {
-                inBackground = DateTime.Parse(PlayerPrefs.GetString("com.belriro.survivorsrush.daily_reward"));
+                inBackground = DateTime.Parse(PlayerPrefs.GetString(DailyRewardManager.NEXT_OPEN));
                 //Calculate if player has been away long enough to restart game for Lives check
                 if (DateTime.Now > inBackground)
                 {
@@ -623,9 +623,9 @@ public class GameManager : BaseBehaviour
             PlayerPrefs.SetString("Restart", "Y");
         }
         // Removing the first-run key lets Start build the menu background after the reload.
-        if (PlayerPrefs.HasKey("com.belriro.survivorrush.first_run"))
+        if (PlayerPrefs.HasKey(LoadingScene.FIRST_RUN))
         {
-            PlayerPrefs.DeleteKey("com.belriro.survivorrush.first_run");
+            PlayerPrefs.DeleteKey(LoadingScene.FIRST_RUN);
         }
         SceneManager.LoadScene(scene.name);
     }

@@ -62,7 +62,7 @@ public class GooglePlaySR : MonoBehaviour
     public void UploadGoogleScore(int score)
     {
         // The callback only logs the result; a failed upload is not retried.
-        PlayGamesPlatform.Instance.ReportScore(score, "YOUR_LEADERBOARD_ID", (bool success) => {
+        PlayGamesPlatform.Instance.ReportScore(score, SRGPS.leaderboard_high_score, (bool success) => {
             Debug.Log("Score Update result: " + success);
         });
     }

@@ -48,7 +48,7 @@ public class MainMenueBackground : BaseBehaviour
         lastMM = playables.Length;
 
         // True once TipManager has stored the "WatchTips" key.
-        hasPlayedBefore = PlayerPrefs.HasKey("WatchTips");
+        hasPlayedBefore = PlayerPrefs.HasKey(GameManager.WATCHED_TIPS);
     }
 
     /// <summary>

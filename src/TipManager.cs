@@ -16,9 +16,9 @@ public class TipManager : MonoBehaviour
     void Start ()
     {
         // Marks the tips as seen. MainMenueBackground reads this key into hasPlayedBefore.
-        if (!PlayerPrefs.HasKey("WatchTips"))
+        if (!PlayerPrefs.HasKey(GameManager.WATCHED_TIPS))
         {
-            PlayerPrefs.SetString("WatchTips", "Yes");
+            PlayerPrefs.SetString(GameManager.WATCHED_TIPS, "Yes");
         }
         DisplayTip();
 	}
