@@ -666,24 +666,24 @@ public class GameManager : BaseBehaviour
         gameplayScreen.SetActive(!gameplayScreen.activeSelf);
         pausedScreen.SetActive(!pausedScreen.activeSelf);
         AudioManager.instance.PauseSounds();
-        EnemyController[] eAnim = UnityEngine.Object.FindObjectsOfType<EnemyController>();
-        CivilianRunAway[] cAnim = UnityEngine.Object.FindObjectsOfType<CivilianRunAway>();
+        EnemyController[] enemies = UnityEngine.Object.FindObjectsOfType<EnemyController>();
+        CivilianRunAway[] civilians = UnityEngine.Object.FindObjectsOfType<CivilianRunAway>();
         if (rClock.paused)
         {
             if (thePlayer.anim != null)
             {
                 thePlayer.anim.speed = 0;
             }            
-            if (eAnim.Length > 0)
+            if (enemies.Length > 0)
             {
-                foreach (EnemyController item in eAnim)
+                foreach (EnemyController item in enemies)
                 {
                     item.anim.speed = 0;
                 }
             }
-            if (cAnim.Length > 0)
+            if (civilians.Length > 0)
             {
-                foreach (CivilianRunAway item in cAnim)
+                foreach (CivilianRunAway item in civilians)
                 {
                     item.GetComponentInChildren<Animator>().speed = 0;
                 }
@@ -695,16 +695,16 @@ public class GameManager : BaseBehaviour
             { 
                 thePlayer.anim.speed = 1;
             }
-            if (eAnim.Length > 0)
+            if (enemies.Length > 0)
             {
-                foreach (EnemyController item in eAnim)
+                foreach (EnemyController item in enemies)
                 {
                     item.anim.speed = 1;
                 }
             }
-            if (cAnim.Length > 0)
+            if (civilians.Length > 0)
             {
-                foreach (CivilianRunAway item in cAnim)
+                foreach (CivilianRunAway item in civilians)
                 {
                     item.GetComponentInChildren<Animator>().speed = 1;
                 }

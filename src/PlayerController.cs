@@ -618,10 +618,9 @@ public class PlayerController : MoveController {
                 }
                 break;
             case "Enemy":
-                GameObject enemyDied = col.gameObject;
                 // The killer is remembered so ContinueGame can remove its controller and stop it
                 // killing again straight away.
-                killerZombie = enemyDied.GetComponent<EnemyController>();
+                killerZombie = col.gameObject.GetComponent<EnemyController>();
                 AudioManager.instance.StopAcitveSounds();
                 killed.Play();
                 shootButton.interactable = false;
@@ -639,8 +638,8 @@ public class PlayerController : MoveController {
     /// </summary>
     public void EndGame() {
         StopAllCoroutines();
-        EnemyController[] enemy = FindObjectsOfType<EnemyController>();
-        foreach (EnemyController e in enemy) {
+        EnemyController[] enemies = FindObjectsOfType<EnemyController>();
+        foreach (EnemyController e in enemies) {
             e.moveSpeed = 0;
             foreach (Collider c in e.myCollider) {
                 c.enabled = false;
